@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class startbutton : MonoBehaviour
+{
+	public startbutton()
+	{
+	}
+	
+	/// <summary>
+	/// Loads build index 16, the index Escape loads in other scripts.
+	/// </summary>
+	public virtual void OnMouseDown() => Application.LoadLevel(16);
+}
