@@ -31,6 +31,9 @@ public class ballsound : MonoBehaviour
 		else
 			play = 5;
 		if (!(audio.isPlaying) && play <= 2)
+		{
+			audio.Play();
 			play++;
+		}
 	}
 }
