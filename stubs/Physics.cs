@@ -60,10 +60,10 @@ namespace UnityEngine
 		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 	}
 
+	/// <summary>Rays run along +z.</summary>
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 	}
 
 	public struct RaycastHit
@@ -123,7 +123,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 at = transform.position;
-			return new Ray { origin = new Vector3(at.x + (position.x - Screen.width / 2f) * unitsPerPixel, at.y + (position.y - Screen.height / 2f) * unitsPerPixel, at.z), direction = new Vector3(0, 0, 1) };
+			return new Ray { origin = new Vector3(at.x + (position.x - Screen.width / 2f) * unitsPerPixel, at.y + (position.y - Screen.height / 2f) * unitsPerPixel, at.z) };
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
