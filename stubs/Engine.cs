@@ -66,6 +66,7 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Runs the routine up to its next yield; a WaitForSeconds is due a hair early, so that summed frame times reach it.</summary>
 		internal static void Resume(MonoBehaviour owner, IEnumerator body)
 		{
 			if (body.MoveNext())

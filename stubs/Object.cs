@@ -89,8 +89,6 @@ namespace UnityEngine
 				c.gameObject = copy;
 				if (c is MonoBehaviour script)
 					script.started = false;
-				if (c is Rigidbody body)
-					body.triggers = new HashSet<Collider>();
 			}
 			copy.transform = copy.GetComponent<Transform>();
 			copy.transform.children = new List<Transform>();

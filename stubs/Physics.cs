@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine), which is not rebuilt: a plain physics of falling spheres, and the camera.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -55,7 +54,6 @@ namespace UnityEngine
 	{
 		public static float fallSpeed = 5;
 		internal bool landed;
-		internal HashSet<Collider> triggers = new HashSet<Collider>();
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 	}
@@ -100,13 +98,8 @@ namespace UnityEngine
 				if (floor >= next && !body.landed)
 					self.SendMessage("OnCollisionEnter");
 				body.landed = floor >= next;
-				foreach (Collider trigger in colliders.Where(c => c.isTrigger))
-				{
-					if (!trigger.Overlaps(body.position, radius))
-						body.triggers.Remove(trigger);
-					else if (body.triggers.Add(trigger))
-						trigger.gameObject.SendMessage("OnTriggerEnter", self);
-				}
+				foreach (Collider trigger in colliders.Where(c => c.isTrigger && !c.Overlaps(p, radius) && c.Overlaps(body.position, radius)))
+					trigger.gameObject.SendMessage("OnTriggerEnter", self);
 			}
 		}
 	}
