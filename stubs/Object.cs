@@ -48,8 +48,7 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			inScene = true;
-			Engine.scene.Add(this);
+			Join();
 			transform = AddComponent(new Transform());
 		}
 
