@@ -46,6 +46,7 @@ public class killer : MonoBehaviour
 			}
 			else if (!this.restart.active)
 			{
+				enable = false;
 				lives3.transform.guiTexture.enabled = false;
 				lives2.transform.guiTexture.enabled = false;
 				lives1.transform.guiTexture.enabled = false;

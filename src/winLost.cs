@@ -25,6 +25,7 @@ public class winLost : MonoBehaviour{
 	public int maxLevelScore;
 	public int counterScore;
 	private bool testApp = true;
+	private bool destroying; // the balls' Destroying has started
     public GameObject explosion; // balls destroying explosion
 
 
@@ -125,9 +126,9 @@ public class winLost : MonoBehaviour{
 		   else backtomenu.active=true;
 		   Camera.main.GetComponent<clickdetecting>().enabled= false;
 		   container.GetComponent<instantiate>().enabled=false;
-		   // The script stays enabled while the balls are destroyed, so this branch can run again
-		   // on later frames in the same second; Destroying disables it when done.
-		   StartCoroutine( Destroying());
+		   // The script stays enabled while the balls are destroyed, so this branch runs again
+		   // on later frames in the same second; Destroying starts once and disables it when done.
+		   if (!destroying){ destroying = true; StartCoroutine( Destroying());}
             
             }
             
@@ -160,7 +161,9 @@ public class winLost : MonoBehaviour{
 
 
 public virtual IEnumerator Destroying () {
-    foreach(Transform child in container.transform ){
+    // The first child each time, as a destroyed ball leaves the container by the next step.
+    while(container.transform.childCount>0){
+        Transform child = container.transform.GetChild(0);
         // Each explosion is cloned from the previous clone, since the field is overwritten with
         // every new instance.
         explosion = (GameObject)Instantiate((GameObject)explosion,child.transform.position,child.transform.rotation);

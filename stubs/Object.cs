@@ -195,6 +195,10 @@ namespace UnityEngine
 
 		public Transform root => up == null ? this : up.root;
 
+		public int childCount => children.Count;
+
+		public Transform GetChild(int index) => children[index];
+
 		public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
 		/// <summary>By index, as Unity does.</summary>

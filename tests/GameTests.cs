@@ -255,7 +255,9 @@ public class GameTests
 		Ball("blue", 1, -2.6f);
 		Find<GUIText>("score").text = "9000/9000";
 		Expire();
-		string screen = Host.Run("wait 2");
+		Host.Run("wait 1");
+		Assert.Single(Container.Cast<Transform>());
+		string screen = Host.Run("wait 1");
 		Assert.Contains("texture win at", screen);
 		Assert.Single(GUI.drawn);
 		Assert.Contains("button " + button, screen);
