@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -68,8 +67,8 @@ public class clickdetecting : MonoBehaviour
 			maxLevelScore = 7000;
 		else if (Application.loadedLevel == 15)
 			maxLevelScore = 9000;
-		// Boo string addition; for example, level 1 shows "0/3000".
-		scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, 0), "/"), maxLevelScore);
+		// For example, level 1 shows "0/3000".
+		scoreText.text = "0/" + maxLevelScore;
 	}
 	
 	public virtual void Update()
@@ -112,9 +111,9 @@ public class clickdetecting : MonoBehaviour
 					score10Obj.renderer.material = score10;
 					score10Obj.renderer.material.color = color;
 					if (counterScore >= 50)
-						scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore - 50), "/"), maxLevelScore);
+						scoreText.text = (counterScore - 50) + "/" + maxLevelScore;
 					else
-						scoreText.text = RuntimeServices.op_Addition("0/", maxLevelScore);
+						scoreText.text = "0/" + maxLevelScore;
 				}
 			}
 		}
@@ -135,49 +134,49 @@ public class clickdetecting : MonoBehaviour
 			score30Obj.renderer.material = score30;
 			score30Obj.renderer.material.color = color;
 			// Adds to counterScore as parsed at the tap, not to the current text.
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 30), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 30) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 4)
 		{
 			GameObject score50Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score50Obj.renderer.material = score50;
 			score50Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 50), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 50) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 5)
 		{
 			GameObject score100Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score100Obj.renderer.material = score100;
 			score100Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 100), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 100) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 6)
 		{
 			GameObject score150Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score150Obj.renderer.material = score150;
 			score150Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 150), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 150) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 7)
 		{
 			GameObject score200Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score200Obj.renderer.material = score200;
 			score200Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 200), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 200) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 8)
 		{
 			GameObject score250Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score250Obj.renderer.material = score250;
 			score250Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 250), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 250) + "/" + maxLevelScore;
 		}
 		else if (destroyed > 8)
 		{
 			GameObject score300Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
 			score300Obj.renderer.material = score300;
 			score300Obj.renderer.material.color = color;
-			scoreText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(String.Empty, counterScore + 300), "/"), maxLevelScore);
+			scoreText.text = (counterScore + 300) + "/" + maxLevelScore;
 		}
 		// A chain still spreading after this reset counts again from 0.
 		destroyed = 0;
