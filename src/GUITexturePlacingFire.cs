@@ -4,23 +4,23 @@ using UnityEngine;
 [Serializable]
 public class GUITexturePlacingFire : MonoBehaviour
 {
-	public float guiRatioy = default(float);
-	public float guiRatiox = default(float);
-	public float sWidth = default(float);
-	public float sHeigth = default(float);
-	public Vector3 GUIsF = default(Vector3);
+	public float guiRatioy;
+	public float guiRatiox;
+	public float sWidth;
+	public float sHeigth;
+	public Vector3 GUIsF;
 	public GUISkin SKIN;
-	public float xfactor = default(float);
-	public float yfactor = default(float);
-	public float xposition = default(float);
-	public float yposition = default(float);
-	public float xdistance = default(float);
-	public float ydistance = default(float);
-	public float xspace = default(float);
-	public int xdistancefact = default(int);
-	public int ydistancefact = default(int);
-	public float buttonxsize = default(float);
-	public float buttonysize = default(float);
+	public float xfactor;
+	public float yfactor;
+	public float xposition;
+	public float yposition;
+	public float xdistance;
+	public float ydistance;
+	public float xspace;
+	public int xdistancefact;
+	public int ydistancefact;
+	public float buttonxsize;
+	public float buttonysize;
 	/// <summary>
 	/// Sizes follow the current screen. xfactor, yfactor, xdistancefact and ydistancefact must be
 	/// nonzero; a zero gives infinity rather than an error.
@@ -36,9 +36,9 @@ public class GUITexturePlacingFire : MonoBehaviour
 		ydistance = sHeigth / ydistancefact;
 		// guiRatioy is width over 1920 and guiRatiox is height over 1080. For example, a 960x540
 		// screen gives 0.5 for both.
-		guiRatioy = sWidth / (float) 1920;
-		guiRatiox = sHeigth / (float) 1080;
-		GUIsF = new Vector3(guiRatiox, guiRatioy, (float) 1);
+		guiRatioy = sWidth / 1920;
+		guiRatiox = sHeigth / 1080;
+		GUIsF = new Vector3(guiRatiox, guiRatioy, 1);
 		int posx = Screen.width / 3;
 		// Rect is a struct, so each modified copy must be written back to pixelInset. On a
 		// 1200x600 screen the inset ends at (400, 200), sized 200x50.

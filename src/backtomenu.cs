@@ -29,8 +29,8 @@ public class backtomenu : MonoBehaviour
 	{
 		// Scales GUI coordinates from a 1920x1080 layout. The button rect is in those units, so x
 		// 280 becomes 140 on a 960-wide screen.
-		GUI.matrix = Matrix4x4.TRS(new Vector3((float) 0, (float) 0, (float) 0), Quaternion.identity, new Vector3(Screen.width / standardResolutionX, Screen.height / standardResolutionY, (float) 1));
-		if (GUI.Button(new Rect((float) 280, (float) 60, (float) 460, (float) 100), backtomenuTexture, guiSkin.button))
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width / standardResolutionX, Screen.height / standardResolutionY, 1));
+		if (GUI.Button(new Rect(280, 60, 460, 100), backtomenuTexture, guiSkin.button))
 			Application.LoadLevel(16);
 	}
 }

@@ -6,7 +6,7 @@ public class ballsound : MonoBehaviour
 {
 	public AudioClip collisionSound;
 	private byte play;
-	public static bool volumeUp = default(bool);
+	public static bool volumeUp;
 	public ballsound()
 	{
 	}

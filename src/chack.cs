@@ -16,7 +16,7 @@ public class chack : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject container = GameObject.Find("Container");
-		rigidbody.position = new Vector3(rigidbody.position.x, rigidbody.position.y, (float) 0);
+		rigidbody.position = new Vector3(rigidbody.position.x, rigidbody.position.y, 0);
 		Vector3 mpos = transform.position;
 		foreach (Transform child in container.transform)
 		{

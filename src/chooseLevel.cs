@@ -6,7 +6,7 @@ public class chooseLevel : MonoBehaviour
 {
 	public Texture @lock;
 	public int loadlevel;
-	private bool zoom = default(bool);
+	private bool zoom;
 	public virtual void OnMouseDown()
 	{
 		// A tile showing the lock texture does nothing. Otherwise the scene named after this

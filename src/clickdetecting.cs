@@ -78,7 +78,7 @@ public class clickdetecting : MonoBehaviour
 		if (Input.GetButtonDown("Fire1"))
 		{
 			Ray ray = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			// The ray reaches 30 units, and only hits with a rigidbody count.
 			if (Physics.Raycast(ray, out hit, 30f) && (bool) hit.rigidbody)
 			{
@@ -94,7 +94,7 @@ public class clickdetecting : MonoBehaviour
 				else if (hit.collider.name == "green(Clone)")
 					color = Color.green;
 				else if (hit.collider.name == "orange(Clone)")
-					color = new Color(1f, 0.6f, (float) 0);
+					color = new Color(1f, 0.6f, 0);
 				// Calling Start directly runs the neighbour check now, whether or not the
 				// component is enabled. It must run before the destroyed test below.
 				hit.collider.gameObject.GetComponent<chack>().Start();
@@ -107,7 +107,7 @@ public class clickdetecting : MonoBehaviour
 				// 30 becomes "0/3000".
 				if (destroyed <= 0)
 				{
-					GameObject score10Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+					GameObject score10Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 					score10Obj.renderer.material = score10;
 					score10Obj.renderer.material.color = color;
 					if (counterScore >= 50)
@@ -130,7 +130,7 @@ public class clickdetecting : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		if (destroyed == 3)
 		{
-			GameObject score30Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score30Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score30Obj.renderer.material = score30;
 			score30Obj.renderer.material.color = color;
 			// Adds to counterScore as parsed at the tap, not to the current text.
@@ -138,42 +138,42 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if (destroyed == 4)
 		{
-			GameObject score50Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score50Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score50Obj.renderer.material = score50;
 			score50Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 50) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 5)
 		{
-			GameObject score100Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score100Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score100Obj.renderer.material = score100;
 			score100Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 100) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 6)
 		{
-			GameObject score150Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score150Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score150Obj.renderer.material = score150;
 			score150Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 150) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 7)
 		{
-			GameObject score200Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score200Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score200Obj.renderer.material = score200;
 			score200Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 200) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 8)
 		{
-			GameObject score250Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score250Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score250Obj.renderer.material = score250;
 			score250Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 250) + "/" + maxLevelScore;
 		}
 		else if (destroyed > 8)
 		{
-			GameObject score300Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3((float) 0, (float) 0, 0.3f), Quaternion.identity);
+			GameObject score300Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score300Obj.renderer.material = score300;
 			score300Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 300) + "/" + maxLevelScore;

@@ -35,10 +35,10 @@ public class instantiate : MonoBehaviour
 			// The rounded range gives indexes 0 to n-1, with both ends getting 0.9 of the others'
 			// share. ballsArray must not be empty.
 			float rnd = Mathf.Round(UnityEngine.Random.Range(-0.4f, ballsArray.Length - 0.6f));
-			Transform balls = (Transform) Instantiate(ballsArray[(int) rnd], new Vector3(UnityEngine.Random.Range(-2.2f, 3.1f), transform.position.y, (float) 0), transform.rotation);
+			Transform balls = (Transform) Instantiate(ballsArray[(int) rnd], new Vector3(UnityEngine.Random.Range(-2.2f, 3.1f), transform.position.y, 0), transform.rotation);
 			// Spawned balls become children of this object.
 			balls.parent = transform;
-			balls.Rotate((float) 0, (float) 0, (float) 0);
+			balls.Rotate(0, 0, 0);
 			if (Application.loadedLevel == 1)
 				time = -0.2f;
 			else if (Application.loadedLevel == 2)

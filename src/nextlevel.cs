@@ -27,9 +27,9 @@ public class nextlevel : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Same 1920x1080 scaling as backtomenu; the rect at 720, 790 is in layout units.
-		GUI.matrix = Matrix4x4.TRS(new Vector3((float) 0, (float) 0, (float) 0), Quaternion.identity, new Vector3(Screen.width / standardResolutionX, Screen.height / standardResolutionY, (float) 1));
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width / standardResolutionX, Screen.height / standardResolutionY, 1));
 		// Loads the next build index, so levels must sit at consecutive indices.
-		if (GUI.Button(new Rect((float) 720, (float) 790, (float) 440, (float) 100), nextLevelTexture, guiSkin.button))
+		if (GUI.Button(new Rect(720, 790, 440, 100), nextLevelTexture, guiSkin.button))
 			Application.LoadLevel(Application.loadedLevel + 1);
 	}
 }

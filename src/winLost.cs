@@ -166,7 +166,7 @@ public virtual IEnumerator Destroying () {
         Transform child = container.transform.GetChild(0);
         // Each explosion is cloned from the previous clone, since the field is overwritten with
         // every new instance.
-        explosion = (GameObject)Instantiate((GameObject)explosion,child.transform.position,child.transform.rotation);
+        explosion = (GameObject)Instantiate(explosion,child.transform.position,child.transform.rotation);
         Destroy(child.gameObject);
         // One ball disappears every 1.5 seconds, e.g. 10 balls take 15 seconds.
         yield return new WaitForSeconds(1.5f);
