@@ -15,9 +15,8 @@ public class FadeToMenu : MonoBehaviour
 	{
 		if (disappear)
 		{
-			float step = renderer.material.color.a + 0.3f * Time.deltaTime;
 			Color fadeIn = renderer.material.color;
-			fadeIn.a = step;
+			fadeIn.a += 0.3f * Time.deltaTime;
 			renderer.material.color = fadeIn;
 		}
 		// disappear never returns to true, so the fade runs only once.
@@ -25,9 +24,8 @@ public class FadeToMenu : MonoBehaviour
 			disappear = false;
 		if (!(disappear))
 		{
-			float step2 = renderer.material.color.a - 0.5f * Time.deltaTime;
 			Color fadeOut = renderer.material.color;
-			fadeOut.a = step2;
+			fadeOut.a -= 0.5f * Time.deltaTime;
 			renderer.material.color = fadeOut;
 		}
 		if (!(renderer.material.color.a > 0.01f) && !(disappear))

@@ -39,23 +39,13 @@ public class GUITexturePlacingFire : MonoBehaviour
 		guiRatioy = sWidth / 1920;
 		guiRatiox = sHeigth / 1080;
 		GUIsF = new Vector3(guiRatiox, guiRatioy, 1);
-		int posx = Screen.width / 3;
-		// Rect is a struct, so each modified copy must be written back to pixelInset. On a
+		// Rect is a struct, so the modified copy must be written back to pixelInset. On a
 		// 1200x600 screen the inset ends at (400, 200), sized 200x50.
-		Rect insetX = guiTexture.pixelInset;
-		insetX.x = posx;
-		guiTexture.pixelInset = insetX;
-		int posy = Screen.height / 3;
-		Rect insetY = guiTexture.pixelInset;
-		insetY.y = posy;
-		guiTexture.pixelInset = insetY;
-		int width = 200;
-		Rect insetWidth = guiTexture.pixelInset;
-		insetWidth.width = width;
-		guiTexture.pixelInset = insetWidth;
-		int height = 50;
-		Rect insetHeight = guiTexture.pixelInset;
-		insetHeight.height = height;
-		guiTexture.pixelInset = insetHeight;
+		Rect inset = guiTexture.pixelInset;
+		inset.x = Screen.width / 3;
+		inset.y = Screen.height / 3;
+		inset.width = 200;
+		inset.height = 50;
+		guiTexture.pixelInset = inset;
 	}
 }

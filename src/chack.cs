@@ -20,13 +20,12 @@ public class chack : MonoBehaviour
 		Vector3 mpos = transform.position;
 		foreach (Transform child in container.transform)
 		{
-			Transform allTransform = child.transform;
-			Vector3 childPosition = allTransform.position;
+			Vector3 childPosition = child.position;
 			// Every child is flattened to z 0 so depth does not affect the distance.
 			childPosition.z = 0;
-			allTransform.position = childPosition;
+			child.position = childPosition;
 			mpos.z = 0;
-			float distanceBetween = (allTransform.position - mpos).sqrMagnitude;
+			float distanceBetween = (child.position - mpos).sqrMagnitude;
 			// Squared distance above 0.0001 excludes this ball itself. Below 0.8 means centres
 			// within about 0.89 units, and only same-tag balls match.
 			if (distanceBetween > 0.0001f && !(distanceBetween >= 0.8f) && gameObject.tag == child.gameObject.tag)
