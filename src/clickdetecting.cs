@@ -28,7 +28,7 @@ public class clickdetecting : MonoBehaviour
 	public int maxLevelScore;
 	public AudioClip crackSound;
 	private Color color;
-	private Vector3 @object;
+	private Vector3 hitPosition;
 	public clickdetecting()
 	{
 	}
@@ -82,7 +82,7 @@ public class clickdetecting : MonoBehaviour
 			// The ray reaches 30 units, and only hits with a rigidbody count.
 			if (Physics.Raycast(ray, out hit, 30f) && (bool) hit.rigidbody)
 			{
-				@object = hit.collider.transform.position;
+				hitPosition = hit.collider.transform.position;
 				// The colour comes from the clone name; an unmatched name keeps the previous
 				// colour.
 				if (hit.collider.name == "yellow(Clone)")
@@ -107,7 +107,7 @@ public class clickdetecting : MonoBehaviour
 				// 30 becomes "0/3000".
 				if (destroyed <= 0)
 				{
-					GameObject score10Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+					GameObject score10Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 					score10Obj.renderer.material = score10;
 					score10Obj.renderer.material.color = color;
 					if (counterScore >= 50)
@@ -130,7 +130,7 @@ public class clickdetecting : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		if (destroyed == 3)
 		{
-			GameObject score30Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score30Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score30Obj.renderer.material = score30;
 			score30Obj.renderer.material.color = color;
 			// Adds to counterScore as parsed at the tap, not to the current text.
@@ -138,42 +138,42 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if (destroyed == 4)
 		{
-			GameObject score50Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score50Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score50Obj.renderer.material = score50;
 			score50Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 50) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 5)
 		{
-			GameObject score100Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score100Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score100Obj.renderer.material = score100;
 			score100Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 100) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 6)
 		{
-			GameObject score150Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score150Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score150Obj.renderer.material = score150;
 			score150Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 150) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 7)
 		{
-			GameObject score200Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score200Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score200Obj.renderer.material = score200;
 			score200Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 200) + "/" + maxLevelScore;
 		}
 		else if (destroyed == 8)
 		{
-			GameObject score250Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score250Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score250Obj.renderer.material = score250;
 			score250Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 250) + "/" + maxLevelScore;
 		}
 		else if (destroyed > 8)
 		{
-			GameObject score300Obj = (GameObject) Instantiate(scoreParticle, @object - new Vector3(0, 0, 0.3f), Quaternion.identity);
+			GameObject score300Obj = (GameObject) Instantiate(scoreParticle, hitPosition - new Vector3(0, 0, 0.3f), Quaternion.identity);
 			score300Obj.renderer.material = score300;
 			score300Obj.renderer.material.color = color;
 			scoreText.text = (counterScore + 300) + "/" + maxLevelScore;
