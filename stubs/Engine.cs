@@ -121,6 +121,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Set by the host for one frame.</summary>
 	public static class Input
 	{
