@@ -7,10 +7,6 @@ public class ballsound : MonoBehaviour
 	public AudioClip collisionSound;
 	private byte play;
 	public static bool volumeUp;
-	public ballsound()
-	{
-	}
-	
 	public virtual void Start() => volumeUp = false;
 	/// <summary>
 	/// While the clip is not playing, each hit steps play 0, 1, 2, 3, giving volumes 0.7, 0.4 and

@@ -5,10 +5,6 @@ using UnityEngine;
 [Serializable]
 public class click : MonoBehaviour
 {
-	public click()
-	{
-	}
-	
 	/// <summary>
 	/// Static, so every instance shares it; each Start sets it back to true.
 	/// </summary>

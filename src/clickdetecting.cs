@@ -29,10 +29,6 @@ public class clickdetecting : MonoBehaviour
 	public AudioClip crackSound;
 	private Color color;
 	private Vector3 hitPosition;
-	public clickdetecting()
-	{
-	}
-	
 	public virtual void Start()
 	{
 		// Targets by build index: 1–5 get 3000, 6–11 get 5000, 12–13 get 6000, 14 gets 7000 and 15

@@ -5,10 +5,6 @@ using UnityEngine;
 public class guitextcolor : MonoBehaviour
 {
 	public Color color;
-	public guitextcolor()
-	{
-	}
-	
 	/// <summary>
 	/// Reapplied every frame, so a changed color shows at once.
 	/// </summary>

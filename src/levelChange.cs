@@ -5,10 +5,6 @@ using UnityEngine;
 public class levelChange : MonoBehaviour
 {
 	public Texture[] texturesArray;
-	public levelChange()
-	{
-	}
-	
 	/// <summary>
 	/// Build index 1 uses element 0, so the array needs at least loadedLevel entries.
 	/// </summary>

@@ -7,10 +7,6 @@ public class moveFish : MonoBehaviour
 {
 	public Texture openEyes;
 	public Texture closedEyes;
-	public moveFish()
-	{
-	}
-	
 	public virtual IEnumerator changeTexture()
 	{
 		// Each child named "Alien" shows closed eyes for 0.1 s, one after another.

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class startbutton : MonoBehaviour
 {
-	public startbutton()
-	{
-	}
-	
 	/// <summary>
 	/// Loads build index 16, the index Escape loads in other scripts.
 	/// </summary>

@@ -6,10 +6,6 @@ public class startnewgame : MonoBehaviour
 {
 	public Texture2D textura;
 	public Texture2D texturaover;
-	public startnewgame()
-	{
-	}
-	
 	/// <summary>
 	/// Shows the hover texture; FingerExit restores the normal one.
 	/// </summary>
